@@ -96,22 +96,22 @@ class CAAdColony : AdNetwork
 	public void HandleOnRequestInterstitial (AdColony.InterstitialAd ad_)
 	{
 		Ad = ad_;
-		ObveRia.Instance.onAdLoadSuccess (AdNetworkName.ADCOLONY, AdFormat.INTERSTITIAL);
+		ConsoliAds.Instance.onAdLoadSuccess (AdNetworkName.ADCOLONY, AdFormat.INTERSTITIAL);
 	}
 
 	public void HandleOnRequestInterstitialFailedWithZone (string zoneId)
 	{
-		ObveRia.Instance.onAdLoadFailed (AdNetworkName.ADCOLONY, AdFormat.INTERSTITIAL);
+		ConsoliAds.Instance.onAdLoadFailed (AdNetworkName.ADCOLONY, AdFormat.INTERSTITIAL);
 	}
 
 	public void HandleOnOpened (AdColony.InterstitialAd ad_)
 	{
-		ObveRia.Instance.onAdShowSuccess (AdNetworkName.ADCOLONY, AdFormat.INTERSTITIAL);
+		ConsoliAds.Instance.onAdShowSuccess (AdNetworkName.ADCOLONY, AdFormat.INTERSTITIAL);
 	}
 
 	public void HandleOnClosed (AdColony.InterstitialAd ad_)
 	{
-		ObveRia.Instance.onAdClosed (AdNetworkName.ADCOLONY, AdFormat.INTERSTITIAL);
+		ConsoliAds.Instance.onAdClosed (AdNetworkName.ADCOLONY, AdFormat.INTERSTITIAL);
 	}
 
 	/// <summary>
@@ -124,6 +124,6 @@ class CAAdColony : AdNetwork
 
 	public void HandleOnClicked (AdColony.InterstitialAd ad_)
 	{
-		ObveRia.Instance.onAdClick (AdNetworkName.ADCOLONY, AdFormat.INTERSTITIAL);
+		ConsoliAds.Instance.onAdClick (AdNetworkName.ADCOLONY, AdFormat.INTERSTITIAL);
 	}
 }

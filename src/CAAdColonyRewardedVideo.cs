@@ -22,7 +22,7 @@ class CAAdColonyRewardedVideo : AdNetwork
 		AdColony.Ads.OnClosed += HandleOnClosed;
 		AdColony.Ads.OnExpiring += HandleOnExpiring;
 		AdColony.Ads.OnClicked += HandleOnClicked;
-		// Reward events reach ObveRia through this handler; without it completion is never
+		// Reward events reach ConsoliAds through this handler; without it completion is never
 		// reported.
 		AdColony.Ads.OnRewardGranted  += HandleOnRewardGranted;
 
@@ -90,22 +90,22 @@ class CAAdColonyRewardedVideo : AdNetwork
 	public void HandleOnRequestInterstitial (AdColony.InterstitialAd ad_)
 	{
 		Ad = ad_;
-		ObveRia.Instance.onAdLoadSuccess (AdNetworkName.ADCOLONYREWARDEDVIDEO, AdFormat.REWARDED);
+		ConsoliAds.Instance.onAdLoadSuccess (AdNetworkName.ADCOLONYREWARDEDVIDEO, AdFormat.REWARDED);
 	}
 
 	public void HandleOnRequestInterstitialFailedWithZone (string zoneId)
 	{
-		ObveRia.Instance.onAdLoadFailed (AdNetworkName.ADCOLONYREWARDEDVIDEO, AdFormat.REWARDED);
+		ConsoliAds.Instance.onAdLoadFailed (AdNetworkName.ADCOLONYREWARDEDVIDEO, AdFormat.REWARDED);
 	}
 
 	public void HandleOnOpened (AdColony.InterstitialAd ad_)
 	{
-		ObveRia.Instance.onAdShowSuccess (AdNetworkName.ADCOLONYREWARDEDVIDEO, AdFormat.REWARDED);
+		ConsoliAds.Instance.onAdShowSuccess (AdNetworkName.ADCOLONYREWARDEDVIDEO, AdFormat.REWARDED);
 	}
 
 	public void HandleOnClosed (AdColony.InterstitialAd ad_)
 	{
-		ObveRia.Instance.onAdClosed (AdNetworkName.ADCOLONYREWARDEDVIDEO, AdFormat.REWARDED);
+		ConsoliAds.Instance.onAdClosed (AdNetworkName.ADCOLONYREWARDEDVIDEO, AdFormat.REWARDED);
 	}
 
 	public void HandleOnExpiring (AdColony.InterstitialAd ad_)
@@ -115,7 +115,7 @@ class CAAdColonyRewardedVideo : AdNetwork
 
 	public void HandleOnClicked (AdColony.InterstitialAd ad_)
 	{
-		ObveRia.Instance.onAdClick (AdNetworkName.ADCOLONYREWARDEDVIDEO, AdFormat.REWARDED);
+		ConsoliAds.Instance.onAdClick (AdNetworkName.ADCOLONYREWARDEDVIDEO, AdFormat.REWARDED);
 	}
 
 	/// <summary>
@@ -123,6 +123,6 @@ class CAAdColonyRewardedVideo : AdNetwork
 	/// </summary>
 	public void HandleOnRewardGranted( string zoneId, bool success, string productId, int amount )
 	{
-		ObveRia.Instance.onRewardedVideoAdCompleted (AdNetworkName.ADCOLONYREWARDEDVIDEO);
+		ConsoliAds.Instance.onRewardedVideoAdCompleted (AdNetworkName.ADCOLONYREWARDEDVIDEO);
 	}
 }

@@ -42,16 +42,16 @@ public class CAAdmob
 
 	/// <summary>
 	/// Without consent, the "npa" extra set to "1" asks for non-personalized ads; both paths tag
-	/// child-directed treatment from ObveRia.
+	/// child-directed treatment from ConsoliAds.
 	/// </summary>
 	public AdRequest createAdRequest()
 	{
 		if (userConsent) {
 			return new AdRequest.Builder ()
-				.TagForChildDirectedTreatment (ObveRia.Instance.ChildDirected).AddExtra("color_bg", "9B30FF").Build ();
+				.TagForChildDirectedTreatment (ConsoliAds.Instance.ChildDirected).AddExtra("color_bg", "9B30FF").Build ();
 		} else {
 			return new AdRequest.Builder ()
-				.TagForChildDirectedTreatment (ObveRia.Instance.ChildDirected).AddExtra("npa", "1").Build ();
+				.TagForChildDirectedTreatment (ConsoliAds.Instance.ChildDirected).AddExtra("npa", "1").Build ();
 		}
 	}
 }

@@ -110,17 +110,17 @@ class CAAdmobBannerAd : AdNetwork
 	#region Banner callbacks
 	public void HandleBannerAdLoaded(object sender, System.EventArgs args)
 	{
-		ObveRia.Instance.onAdLoadSuccess (AdNetworkName.ADMOBBANNER, AdFormat.BANNER);
+		ConsoliAds.Instance.onAdLoadSuccess (AdNetworkName.ADMOBBANNER, AdFormat.BANNER);
 	}
 
 	public void HandleBannerAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
 	{
-		ObveRia.Instance.onAdLoadFailed (AdNetworkName.ADMOBBANNER, AdFormat.BANNER);
+		ConsoliAds.Instance.onAdLoadFailed (AdNetworkName.ADMOBBANNER, AdFormat.BANNER);
 	}
 
 	public void HandleBannerAdOpened(object sender, System.EventArgs args)
 	{
-		ObveRia.Instance.onAdShowSuccess (AdNetworkName.ADMOBBANNER, AdFormat.BANNER);
+		ConsoliAds.Instance.onAdShowSuccess (AdNetworkName.ADMOBBANNER, AdFormat.BANNER);
 	}
 
 	void HandleBannerAdClosing(object sender, System.EventArgs args)
@@ -129,12 +129,12 @@ class CAAdmobBannerAd : AdNetwork
 
 	public void HandleBannerAdClosed(object sender, System.EventArgs args)
 	{
-		ObveRia.Instance.onAdClosed (AdNetworkName.ADMOBBANNER, AdFormat.BANNER);
+		ConsoliAds.Instance.onAdClosed (AdNetworkName.ADMOBBANNER, AdFormat.BANNER);
 	}
 
 	public void HandleBannerAdLeftApplication(object sender, System.EventArgs args)
 	{
-		ObveRia.Instance.onAdClick (AdNetworkName.ADMOBBANNER, AdFormat.BANNER);
+		ConsoliAds.Instance.onAdClick (AdNetworkName.ADMOBBANNER, AdFormat.BANNER);
 	}
 	#endregion
 }

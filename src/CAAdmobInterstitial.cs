@@ -79,21 +79,21 @@ class CAAdmobInterstitial : AdNetwork
 
 	public void HandleInterstitialLoaded(object sender, System.EventArgs args)
 	{
-		ObveRia.Instance.onAdLoadSuccess (AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
+		ConsoliAds.Instance.onAdLoadSuccess (AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
 	}
 
 	public void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args)
 	{
-		// Failures whose message contains "Network Error" are not reported, so ObveRia gets no
+		// Failures whose message contains "Network Error" are not reported, so ConsoliAds gets no
 		// failure callback for them.
 		if (!args.Message.Contains ("Network Error")) {
-			ObveRia.Instance.onAdLoadFailed (AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
+			ConsoliAds.Instance.onAdLoadFailed (AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
 		}
 	}
 
 	public void HandleInterstitialOpened(object sender, System.EventArgs args)
 	{
-		ObveRia.Instance.onAdShowSuccess (AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
+		ConsoliAds.Instance.onAdShowSuccess (AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
 	}
 
 	void HandleInterstitialClosing(object sender, System.EventArgs args)
@@ -102,12 +102,12 @@ class CAAdmobInterstitial : AdNetwork
 
 	public void HandleInterstitialClosed(object sender, System.EventArgs args)
 	{
-		ObveRia.Instance.onAdClosed (AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
+		ConsoliAds.Instance.onAdClosed (AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
 	}
 
 	public void HandleInterstitialLeftApplication(object sender, System.EventArgs args)
 	{
-		ObveRia.Instance.onAdClick (AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
+		ConsoliAds.Instance.onAdClick (AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
 	}
 
 	#endregion

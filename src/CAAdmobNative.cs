@@ -3,8 +3,6 @@ using System;
 using System.Collections;
 using GoogleMobileAds.Api;
 using UnityEngine.UI;
-using UnityEngine.Advertisements;
-using UnityEngine.Analytics;
 
 /// <summary>
 /// Loads one AdMob custom native ad, puts its two images on the billboards and its main text on the

@@ -52,3 +52,45 @@ public class CARewardedVideoMediationDetails {
 	public AdNetworkNameRewardedVideo failOver = AdNetworkNameRewardedVideo.EMPTY;
 
 }
+
+
+[System.Serializable]
+public class CAInterstitialMediationDetails {
+
+	private bool isFirst = true;
+
+	public bool IsFirst {
+		get {
+			// Same as the rewarded details: only the first read returns true.
+			bool a = isFirst;
+			isFirst = false;
+			return a;
+		}
+	}
+
+	public bool skipFirst;
+	public AdNetworkNameInterstitial[] networkList;
+
+	public AdNetworkNameInterstitial failOver = AdNetworkNameInterstitial.EMPTY;
+
+}
+
+
+[System.Serializable]
+public class CABannerMediationDetails {
+
+	public bool enabled;
+	public AdNetworkNameBanner adType;
+	public BannerSize size;
+	public BannerPosition position;
+
+}
+
+
+[System.Serializable]
+public class CANativeMediationDetails {
+
+	public bool enabled;
+	public AdNetworkName adType;
+
+}

@@ -100,32 +100,32 @@ internal class CASupersonicBannerAd : AdNetwork
     public void HandleBannerAdLoadedEvent()
     {
         CALogManager.Instance.Log("Ad view loaded.");
-        ObveRia.Instance.onAdLoadSuccess(AdNetworkName.SUPERSONICBANNER, AdFormat.BANNER);
+        ConsoliAds.Instance.onAdLoadSuccess(AdNetworkName.SUPERSONICBANNER, AdFormat.BANNER);
     }
 
     public void HandleBannerAdLoadFailedEvent(IronSourceError error)
     {        
-        ObveRia.Instance.onAdLoadFailed(AdNetworkName.SUPERSONICBANNER, AdFormat.BANNER);
+        ConsoliAds.Instance.onAdLoadFailed(AdNetworkName.SUPERSONICBANNER, AdFormat.BANNER);
     }
 
     public void HandleBannerAdScreenPresentedEvent()
     {
-        ObveRia.Instance.onAdShowSuccess(AdNetworkName.SUPERSONICBANNER, AdFormat.BANNER);
+        ConsoliAds.Instance.onAdShowSuccess(AdNetworkName.SUPERSONICBANNER, AdFormat.BANNER);
     }
 
     public void HandleBannerAdClickedEvent()
     {
-        ObveRia.Instance.onAdClick(AdNetworkName.SUPERSONICBANNER, AdFormat.BANNER);
+        ConsoliAds.Instance.onAdClick(AdNetworkName.SUPERSONICBANNER, AdFormat.BANNER);
     }
 
     public void HandleBannerAdScreenDismissedEvent()
     {
-        ObveRia.Instance.onAdClosed(AdNetworkName.SUPERSONICBANNER, AdFormat.BANNER);
+        ConsoliAds.Instance.onAdClosed(AdNetworkName.SUPERSONICBANNER, AdFormat.BANNER);
     }
 
     public void HandleBannerAdLeftApplicationEvent()
     {
-        ObveRia.Instance.onAdClosed(AdNetworkName.SUPERSONICBANNER, AdFormat.BANNER);        
+        ConsoliAds.Instance.onAdClosed(AdNetworkName.SUPERSONICBANNER, AdFormat.BANNER);        
     }
     #endregion
 }

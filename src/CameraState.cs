@@ -24,3 +24,10 @@ public class CameraState {
     public UpdateType updateType;
 	
 }
+
+public enum UpdateType
+{
+    Update,
+    LateUpdate,
+    FixedUpdate
+}

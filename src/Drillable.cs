@@ -23,3 +23,9 @@ public class Drillable : MonoBehaviour {
     }
 
 }
+
+public enum DrillObject
+{
+    road,
+    rock
+}

@@ -52,3 +52,9 @@ public class ExcavateDirtPile : MonoBehaviour {
         dropPile.transform.localScale = t;
     }
 }
+
+public enum ExcavateType
+{
+    pick,
+    drop
+}

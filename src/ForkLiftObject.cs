@@ -43,3 +43,9 @@ public class ForkLiftObject : MonoBehaviour {
 
 
 }
+
+public enum ForkLiftType
+{
+    pick,
+    drop
+}

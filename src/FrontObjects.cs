@@ -12,3 +12,9 @@ public abstract class FrontObjects : MonoBehaviour {
     public abstract void DeActivate();
 	
 }
+
+public enum FrontMachineType
+{
+    lifter,
+    forks
+}

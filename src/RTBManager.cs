@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Networking;
 using SimpleJSON;
 
 /// <summary>
@@ -72,7 +71,7 @@ public class RTBManager{
 	}
 
 	/// <summary>
-	/// Records Failed so a later fetch may retry, then reports to ObveRia.
+	/// Records Failed so a later fetch may retry, then reports to ConsoliAds.
 	/// </summary>
 	public void onRequestFailed(AdFormat requestedAdType, int sceneIndex)
 	{
@@ -81,12 +80,12 @@ public class RTBManager{
 		switch (requestedAdType) {
 		case AdFormat.INTERSTITIAL:
 			currentScene.interstitialLoadState = RequestState.Failed;
-            ObveRia.Instance.onGetRTBFail(requestedAdType, sceneIndex);
+            ConsoliAds.Instance.onGetRTBFail(requestedAdType, sceneIndex);
 			break;
 
 		case AdFormat.REWARDED:
 			currentScene.rewardedLoadState = RequestState.Failed;
-            ObveRia.Instance.onGetRTBFail(requestedAdType, sceneIndex);
+            ConsoliAds.Instance.onGetRTBFail(requestedAdType, sceneIndex);
 			break;
 		}
 	}
@@ -101,12 +100,12 @@ public class RTBManager{
 		switch (requestedAdType) {
 		case AdFormat.INTERSTITIAL:
 			currentScene.interstitialLoadState = RequestState.Completed;
-            ObveRia.Instance.onGetRTBSuccess(requestedAdType, sceneIndex, caScene);
+            ConsoliAds.Instance.onGetRTBSuccess(requestedAdType, sceneIndex, caScene);
 			break;
 
 		case AdFormat.REWARDED:
 			currentScene.rewardedLoadState = RequestState.Completed;
-            ObveRia.Instance.onGetRTBSuccess(requestedAdType, sceneIndex, caScene);
+            ConsoliAds.Instance.onGetRTBSuccess(requestedAdType, sceneIndex, caScene);
 			break;
 		}
 	}

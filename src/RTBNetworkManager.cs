@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Networking;
 using SimpleJSON;
 
 /// <summary>
@@ -24,11 +23,11 @@ public class RTBNetworkManager
     }
 
 	/// <summary>
-	/// Runs on ObveRia's coroutine runner, since this class is not a MonoBehaviour.
+	/// Runs on ConsoliAds's coroutine runner, since this class is not a MonoBehaviour.
 	/// </summary>
 	public void SendPostRequest(AdFormat requestedAdType, int sceneIndex, PlaceholderName sceneID)
 	{
-		ObveRia.Instance.StartCoroutine (getAdNetworksListFromAPI(requestedAdType, sceneIndex, sceneID));
+		ConsoliAds.Instance.StartCoroutine (getAdNetworksListFromAPI(requestedAdType, sceneIndex, sceneID));
 	}
 
 	/// <summary>
@@ -49,11 +48,11 @@ public class RTBNetworkManager
 		// Request body: package, SDK version, stored region, store, placement and ad format, all
 		// sent as numbers except the strings.
 		var N = new JSONClass();
-		N.Add("package", ObveRia.Instance.bundleIdentifier.ToString());
+		N.Add("package", ConsoliAds.Instance.bundleIdentifier.ToString());
 		N.Add ("sdkVersion", "77");
 
 		N["region"]   = PlayerPrefs.GetString("ObveRia_Region", string.Empty);
-		N["store"].AsInt = (int)ObveRia.Instance.platform;
+		N["store"].AsInt = (int)ConsoliAds.Instance.platform;
 		N["sceneID"].AsInt = (int)sceneID;
 		N["adType"].AsInt = (int)requestedAdType;
 

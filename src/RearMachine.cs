@@ -16,3 +16,9 @@ public abstract class RearMachine : MonoBehaviour
     public abstract void Activate();
     public abstract void DeActivate();
 }
+
+public enum RearMachineType
+{
+    bucket,
+    baffle
+}

@@ -393,6 +393,7 @@ public class VALVOBEX_GameController : MonoBehaviour
 
     public void RewardedvideoDailog()
     {
+        rewardedVideoBox.SetActive(true);
     }
     void HideInGameInstruction()
     {
@@ -665,6 +666,7 @@ public class VALVOBEX_GameController : MonoBehaviour
             Game_Elements.LevelComplete.SetActive(true);
         }
         StartCoroutine(LevelCash());
+        StartCoroutine(EnableStar());
     }
 
     int CalculateRewardAmount(int index)
@@ -768,22 +770,22 @@ public class VALVOBEX_GameController : MonoBehaviour
         // becomes 1500 with player 3. The raised value is stored back into the level data.
         if(GameManager.Instance.CurrentPlayer == 1)
         {
-            Levels[Current].levelCash += Levels[Current].levelCash * 0.2f;
+            Levels[Current - 1].levelCash += Levels[Current - 1].levelCash * 0.2f;
         }
         else if(GameManager.Instance.CurrentPlayer == 2)
         {
-            Levels[Current].levelCash += Levels[Current].levelCash * 0.3f;
+            Levels[Current - 1].levelCash += Levels[Current - 1].levelCash * 0.3f;
         }
         else if(GameManager.Instance.CurrentPlayer == 3)
         {
-            Levels[Current].levelCash += Levels[Current].levelCash * 0.5f;
+            Levels[Current - 1].levelCash += Levels[Current - 1].levelCash * 0.5f;
         }
         levelCash.text = " ";
         TotalCash.text = " ";
-        levelCash.text = Levels[Current].levelCash.ToString();
+        levelCash.text = Levels[Current - 1].levelCash.ToString();
         // The total is updated 1 second after the level cash is shown.
         yield return new WaitForSeconds(1);
-        SaveData.Instance.Cash = SaveData.Instance.Cash + Levels[Current].levelCash;
+        SaveData.Instance.Cash = SaveData.Instance.Cash + Levels[Current - 1].levelCash;
         TotalCash.text = SaveData.Instance.Cash.ToString();
         VALVOBEX_SaveLoad.SaveProgress();
     }
@@ -842,4 +844,87 @@ public class VALVOBEX_GameController : MonoBehaviour
         VALVOBEX_SaveLoad.SaveProgress();
     }
 
+}
+
+[System.Serializable]
+public class Game_Dialogues
+{
+    public GameObject Timer;
+    public Text Timer_txt;
+    public GameObject LevelComplete;
+    public GameObject FinalComplete;
+    public GameObject LevelFailed;
+    public GameObject GameExit;
+    public GameObject LoadingScreen;
+    public GameObject PauseMenu;
+    public GameObject HelpScreen;
+    public Text InstructionText;
+}
+
+[System.Serializable]
+public class SFX_Objects
+{
+    public GameObject CountDown;
+    public GameObject[] BGMusicLoops;
+    public AudioClip LevelCompleteSFX;
+    public AudioClip LevelFailedSFX;
+}
+
+[System.Serializable]
+public class Level_Data
+{
+    [Header("House")]
+    public bool house_1;
+    public bool house_2;
+    public bool house_3;
+    public bool house_4;
+
+    public bool secondPlayer;
+    public bool isTimeBased;
+    public bool interior;
+    public bool GiveReward;
+
+    public GameObject LevelObject;
+    public Level_Objective[] Objectives;
+    public Level_RewardBand[] RewardLevels;
+
+    public Transform SpawnPoint;
+    public Transform resetPosition;
+
+    [Header("Level Time")]
+    public int Minutes;
+    public int Seconds;
+
+    public float endAnimationTime;
+    public float levelCash;
+}
+
+[System.Serializable]
+public class Level_Objective
+{
+    public GameObject FinishPoint;
+    public string Instruction;
+}
+
+/// <summary>
+/// The rewards given when the share of time left, in percent, lies within MinTime..MaxTime.
+/// </summary>
+[System.Serializable]
+public class Level_RewardBand
+{
+    public int MinTime;
+    public int MaxTime;
+    public Level_Reward[] RewardInfo;
+}
+
+[System.Serializable]
+public class Level_Reward
+{
+    public RewardType RewardType;
+    public int RewardAmount;
+}
+
+public enum RewardType
+{
+    Cash
 }

@@ -185,9 +185,7 @@ public class VALVOBEX_PlayerSelection : MonoBehaviour
         Selection_UI.PlayBtn.interactable = true;
         rewardedBtn.SetActive(false);
         Players[1].buyBtn.SetActive(false);
-        // This writes the flag GetPlayerInfo reads for index 0 ("CharacterUnlocked" + (0 + 1)),
-        // while the array slot changed here is index 1.
-        PlayerPrefs.SetInt("CharacterUnlocked" + 1, 1);
+        PlayerPrefs.SetInt("CharacterUnlocked" + (1 + 1), 1);
     }
     public void Player2Unlock()
     {
@@ -196,7 +194,7 @@ public class VALVOBEX_PlayerSelection : MonoBehaviour
         Selection_UI.PlayBtn.interactable = true;
         rewardedBtn.SetActive(false);
         Players[2].buyBtn.SetActive(false);
-        PlayerPrefs.SetInt("CharacterUnlocked" + 2, 1);
+        PlayerPrefs.SetInt("CharacterUnlocked" + (2 + 1), 1);
 
     }
     public void Player3Unlock()
@@ -206,7 +204,7 @@ public class VALVOBEX_PlayerSelection : MonoBehaviour
         Selection_UI.PlayBtn.interactable = true;
         rewardedBtn.SetActive(false);
         Players[3].buyBtn.SetActive(false);
-        PlayerPrefs.SetInt("CharacterUnlocked" + 3, 1);
+        PlayerPrefs.SetInt("CharacterUnlocked" + (3 + 1), 1);
     }
 
 
@@ -270,4 +268,35 @@ public class VALVOBEX_PlayerSelection : MonoBehaviour
         }
     }
 
+}
+
+[System.Serializable]
+public class Selection_Elements
+{
+    public Slider FillBar;
+    public GameObject LoadingScreen;
+    public Image Speed_Bar;
+    public Image Handling_Bar;
+    public Image Acceleration_Bar;
+    public Text InfoText;
+    public Button PlayBtn;
+    public GameObject PrevBtn;
+    public GameObject NextBtn;
+}
+
+[System.Serializable]
+public class PlayerAttributes
+{
+    public GameObject PlayerObject;
+    public GameObject buyBtn;
+
+    [Header("Stats (0 - 100)")]
+    public float Speed;
+    public float Handling;
+    public float Acceleration;
+
+    public bool Locked;
+    public float cashRequired;
+    public int videoCountRequired;
+    public string Info;
 }

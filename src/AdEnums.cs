@@ -1,0 +1,150 @@
+/// <summary>
+/// Every ad network the mediation code names. The per-kind enums below reuse these numbers, so a
+/// value cast between them keeps its network.
+/// </summary>
+public enum AdNetworkName
+{
+    EMPTY = 0,
+    CHARTBOOST = 1,
+    CHARTBOOSTMOREAPPS = 2,
+    CHARTBOOSTREWARDEDVIDEO = 3,
+    REVMOBFULLSCREEN = 4,
+    REVMOBVIDEO = 5,
+    REVMOBREWARDEDVIDEO = 6,
+    ADCOLONY = 7,
+    ADCOLONYREWARDEDVIDEO = 8,
+    TAPJOYADS = 9,
+    ADMOBINTERSTITIAL = 10,
+    ADMOBREWARDEDVIDEO = 11,
+    ADMOBBANNER = 12,
+    LEADBOLTINTERSTITIAL = 13,
+    LEADBOLTREWARDEDVIDEO = 14,
+    HEYZAPINTERSTITIAL = 15,
+    HEYZAPVIDEO = 16,
+    UNITYADS = 17,
+    SUPERSONICINTERSTITIAL = 18,
+    SUPERSONICOFFERWALL = 19,
+    SUPERSONICREWARDEDVIDEO = 20,
+    APPLOVININTERSTITIAL = 21,
+    APPLOVINREWARDEDVIDEO = 22,
+    UNITYADSREWARDEDVIDEO = 23,
+    CONSOLIADS = 24,
+    VUNGLEADS = 25,
+    MOBVISTAINTERSTITIAL = 26,
+    MOBVISTAREWARDEDVIDEO = 27,
+    FACEBOOKINTERSTITIAL = 28,
+    FACEBOOKREWARDEDVIDEO = 29,
+    FACEBOOKBANNER = 30,
+    FACEBOOKNATIVE = 31,
+    STARTAPPINTERSTITIAL = 32,
+    STARTAPPREWARDEDVIDEO = 33,
+    KIDOZINTERSTITIAL = 34,
+    KIDOZREWARDEDVIDEO = 35,
+    CONSOLIADSREWARDEDVIDEO = 36,
+    MOPUBINTERSTITIAL = 37,
+    MOPUBREWARDEDVIDEO = 38,
+    ADMOBNATIVEAD = 39,
+    SUPERSONICBANNER = 40,
+    APPLOVINBANNER = 41
+}
+
+public enum AdNetworkNameInterstitial
+{
+    EMPTY = 0,
+    CHARTBOOST = 1,
+    CHARTBOOSTMOREAPPS = 2,
+    REVMOBFULLSCREEN = 4,
+    REVMOBVIDEO = 5,
+    ADCOLONY = 7,
+    TAPJOYADS = 9,
+    ADMOBINTERSTITIAL = 10,
+    LEADBOLTINTERSTITIAL = 13,
+    HEYZAPINTERSTITIAL = 15,
+    HEYZAPVIDEO = 16,
+    UNITYADS = 17,
+    SUPERSONICINTERSTITIAL = 18,
+    SUPERSONICOFFERWALL = 19,
+    APPLOVININTERSTITIAL = 21,
+    CONSOLIADS = 24,
+    VUNGLEADS = 25,
+    MOBVISTAINTERSTITIAL = 26,
+    FACEBOOKINTERSTITIAL = 28,
+    STARTAPPINTERSTITIAL = 32,
+    KIDOZINTERSTITIAL = 34,
+    MOPUBINTERSTITIAL = 37
+}
+
+public enum AdNetworkNameRewardedVideo
+{
+    EMPTY = 0,
+    CHARTBOOSTREWARDEDVIDEO = 3,
+    REVMOBREWARDEDVIDEO = 6,
+    ADCOLONYREWARDEDVIDEO = 8,
+    ADMOBREWARDEDVIDEO = 11,
+    LEADBOLTREWARDEDVIDEO = 14,
+    SUPERSONICREWARDEDVIDEO = 20,
+    APPLOVINREWARDEDVIDEO = 22,
+    UNITYADSREWARDEDVIDEO = 23,
+    MOBVISTAREWARDEDVIDEO = 27,
+    FACEBOOKREWARDEDVIDEO = 29,
+    STARTAPPREWARDEDVIDEO = 33,
+    KIDOZREWARDEDVIDEO = 35,
+    CONSOLIADSREWARDEDVIDEO = 36,
+    MOPUBREWARDEDVIDEO = 38
+}
+
+public enum AdNetworkNameBanner
+{
+    NONE = 0,
+    ADMOBBANNER = 12,
+    FACEBOOKBANNER = 30,
+    SUPERSONICBANNER = 40,
+    APPLOVINBANNER = 41
+}
+
+public enum AdFormat
+{
+    INTERSTITIAL,
+    REWARDED,
+    BANNER,
+    NATIVE
+}
+
+public enum RequestState
+{
+    Idle,
+    Requested,
+    Completed,
+    Failed
+}
+
+public enum BannerSize
+{
+    Banner,
+    IABBanner,
+    Leaderboard,
+    MediumRectangle,
+    SmartBanner
+}
+
+public enum BannerPosition
+{
+    Top,
+    Bottom,
+    Center,
+    TopLeft,
+    TopRight,
+    BottomLeft,
+    BottomRight
+}
+
+public enum PlaceholderName
+{
+    Default = 0,
+    MainMenu = 1,
+    LevelSelection = 2,
+    Pause = 3,
+    LevelFailed = 4,
+    LevelComplete = 5,
+    RewardedVideo = 6
+}

@@ -1,0 +1,5 @@
+public interface IBucket
+{
+    void RearBucketPick(ExcavateDirtPile pick);
+    void RearBucketDrop();
+}

@@ -1,0 +1,21 @@
+// Stand-in for the GameAnalytics SDK (GameAnalyticsSDK): progression events become one log line each.
+using UnityEngine;
+
+namespace GameAnalyticsSDK
+{
+	public enum GAProgressionStatus
+	{
+		Undefined,
+		Start,
+		Complete,
+		Fail
+	}
+
+	public static class GameAnalytics
+	{
+		public static void NewProgressionEvent(GAProgressionStatus progressionStatus, string progression01)
+		{
+			Debug.Log("GameAnalytics: progression " + progressionStatus + " " + progression01);
+		}
+	}
+}
