@@ -142,9 +142,9 @@ public enum PlaceholderName
 {
     Default = 0,
     MainMenu = 1,
-    LevelSelection = 2,
-    Pause = 3,
-    LevelFailed = 4,
-    LevelComplete = 5,
+    Pause = 2,
+    LevelFailed = 3,
+    LevelComplete = 4,
+    LevelSelection = 5,
     RewardedVideo = 6
 }

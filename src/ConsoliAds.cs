@@ -102,6 +102,8 @@ public class ConsoliAds : MonoBehaviour
         else
         {
             mediationManager.showRewardedVideo(index);
+            // A shown rewarded ad is not requested again on close, so the next one is loaded here.
+            mediationManager.loadRewardedVideo(index);
         }
     }
 
