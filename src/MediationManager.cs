@@ -356,6 +356,7 @@ public class MediationManager
                     AdNetwork failoverAd = (AdNetwork)adNetworksObjHashTable[failoverAdName];
                     if (failoverAd != null)
                     {
+                        failoverAd.isFailOver = true;
                         isShown = showAd(failoverAdName, sceneId);
                         if (isShown)
                         {

@@ -19,20 +19,14 @@ public abstract class TestBase : IDisposable
         dataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
         Application.Reset();
-        foreach (Assembly assembly in new[] { typeof(GameManager).Assembly, typeof(Application).Assembly })
+        // The stand-ins clear their own state on Application.Reset; the game's statics are cleared here.
+        foreach (Type type in typeof(GameManager).Assembly.GetTypes())
         {
-            foreach (Type type in assembly.GetTypes())
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
             {
-                if (type.IsGenericTypeDefinition)
+                if (!field.IsLiteral && !field.IsInitOnly && (field.FieldType == type || typeof(Delegate).IsAssignableFrom(field.FieldType)))
                 {
-                    continue;
-                }
-                foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                {
-                    if (!field.IsLiteral && !field.IsInitOnly && (field.FieldType == type || typeof(Delegate).IsAssignableFrom(field.FieldType)))
-                    {
-                        field.SetValue(null, null);
-                    }
+                    field.SetValue(null, null);
                 }
             }
         }

@@ -119,6 +119,7 @@ namespace AdColony
 				return;
 			}
 			ad.shown = true;
+			UnityEngine.Debug.Log("AdColony: ad shown for zone " + ad.ZoneId);
 			SdkCallbacks.Post(delegate
 			{
 				if (OnOpened != null)

@@ -1,6 +1,7 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): InterstitialAd; a non-empty ad unit id fills, an empty one gets "No fill".
 #pragma warning disable CS0067 // leaving the app never happens without a player
 using System;
+using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
@@ -57,6 +58,7 @@ namespace GoogleMobileAds.Api
 				return;
 			}
 			loaded = false;
+			Debug.Log("AdMob: interstitial shown");
 			SdkCallbacks.Post(delegate
 			{
 				if (OnAdOpening != null)

@@ -1,6 +1,7 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): RewardBasedVideoAd, one shared instance; a non-empty ad unit id fills.
 #pragma warning disable CS0067 // leaving the app never happens without a player
 using System;
+using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
@@ -68,6 +69,7 @@ namespace GoogleMobileAds.Api
 				return;
 			}
 			loaded = false;
+			Debug.Log("AdMob: rewarded video shown");
 			SdkCallbacks.Post(delegate
 			{
 				if (OnAdOpening != null)
