@@ -102,7 +102,6 @@ static class GamePlayScene
         Btn("Resume", pause.transform, () => pause.SetActive(false), gc.ResumeGame);
         Btn("Retry", pause.transform, gc.RetryLevel);
         Btn("MainMenu", pause.transform, gc.MainMenu);
-        Btn("Help", pause.transform, gc.HelpBoxAct);
 
         d.HelpScreen = Obj("HelpScreen", canvas, false);
         Label("Title", d.HelpScreen.transform, "Follow the arrow to your next task.");
@@ -138,6 +137,7 @@ static class GamePlayScene
         gc.levelText = Label("LevelText", hud, "");
         Btn("Pause", hud, () => gc.Game_Elements.PauseMenu.SetActive(true), gc.PauseGame);
         Btn("ResetPosition", hud, gc.ResetPosition);
+        Btn("Help", hud, gc.HelpBoxAct);
 
         gc.rcc_Controls = Obj("RCCControls", canvas, false);
         gc.instructionBox = Obj("InstructionBox", canvas, false);
@@ -196,7 +196,7 @@ static class GamePlayScene
     {
         Level_Data data = new Level_Data();
         data.LevelObject = levelObject;
-        data.SpawnPoint = At("SpawnPoint", levelObject.transform, 0, 0, 0).transform;
+        data.SpawnPoint = At("SpawnPoint", levelObject.transform, 0, 0, -5).transform;
         data.resetPosition = At("ResetPoint", levelObject.transform, 0, 0, 5).transform;
         data.GiveReward = true;
         data.isTimeBased = true;

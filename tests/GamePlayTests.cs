@@ -172,12 +172,8 @@ public class GamePlayTests : TestBase
         Assert.False(AudioListener.pause);
         Assert.NotEqual(frozen, TextOf("TimerText"));
 
-        Play("click Pause", "click Help");
-        Assert.True(Shown("HelpBox/Title"));
-        Play("click CloseHelp", "click Resume");
-        Assert.False(Shown("HelpBox"));
-        // The help box called from the HUD freezes the game by itself.
-        Play("click GameController HelpBoxAct");
+        // The help box freezes the game by itself.
+        Play("click Help");
         Assert.True(Shown("HelpBox/Title"));
         Assert.Equal(0f, Time.timeScale);
         Play("click CloseHelp");
