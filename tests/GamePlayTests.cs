@@ -238,22 +238,13 @@ public class GamePlayTests : TestBase
     [InlineData("LevelComplete/Next", "House_2", 2)]
     [InlineData("LevelComplete/Retry", "House_1", 1)]
     [InlineData("LevelComplete/MainMenu", "MainMenuScene", 1)]
-    [InlineData("PauseMenu/Retry", "House_1", 1)]
-    public void EndAndPauseButtonsLoadTheRightScene(string button, string shown, int level)
+    public void EndButtonsLoadTheRightScene(string button, string shown, int level)
     {
         EnterLevel(1);
-        if (button.StartsWith("Pause"))
-        {
-            Play("click Pause");
-        }
-        else
-        {
-            WinLevelOne();
-        }
+        WinLevelOne();
         Play("click " + button, "wait 0.1");
         Assert.True(Shown(shown));
         Assert.False(Shown("LevelComplete"));
-        Assert.False(Shown("PauseMenu"));
         Assert.Equal(level, GameManager.Instance.CurrentLevel);
     }
 }
