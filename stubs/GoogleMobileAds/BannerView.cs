@@ -49,24 +49,18 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request)
 		{
-			SdkCallbacks.Post(delegate
+			Fill.Load(adUnitId, delegate { return destroyed; }, delegate
 			{
-				if (destroyed)
-				{
-					return;
-				}
-				if (string.IsNullOrEmpty(adUnitId))
-				{
-					if (OnAdFailedToLoad != null)
-					{
-						OnAdFailedToLoad(this, Fill.Failed());
-					}
-					return;
-				}
 				loaded = true;
 				if (OnAdLoaded != null)
 				{
 					OnAdLoaded(this, EventArgs.Empty);
+				}
+			}, delegate(AdFailedToLoadEventArgs args)
+			{
+				if (OnAdFailedToLoad != null)
+				{
+					OnAdFailedToLoad(this, args);
 				}
 			});
 		}

@@ -91,5 +91,24 @@ namespace GoogleMobileAds.Api
 			args.Message = NoFill;
 			return args;
 		}
+
+		// On the next step, unless the ad was dropped meanwhile: a non-empty ad unit id fills,
+		// an empty one fails with "No fill".
+		public static void Load(string adUnitId, Func<bool> dropped, Action filled, Action<AdFailedToLoadEventArgs> failed)
+		{
+			SdkCallbacks.Post(delegate
+			{
+				if (dropped())
+				{
+					return;
+				}
+				if (string.IsNullOrEmpty(adUnitId))
+				{
+					failed(Failed());
+					return;
+				}
+				filled();
+			});
+		}
 	}
 }

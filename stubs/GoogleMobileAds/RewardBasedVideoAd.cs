@@ -38,20 +38,18 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request, string adUnitId)
 		{
-			SdkCallbacks.Post(delegate
+			Fill.Load(adUnitId, delegate { return false; }, delegate
 			{
-				if (string.IsNullOrEmpty(adUnitId))
-				{
-					if (OnAdFailedToLoad != null)
-					{
-						OnAdFailedToLoad(this, Fill.Failed());
-					}
-					return;
-				}
 				loaded = true;
 				if (OnAdLoaded != null)
 				{
 					OnAdLoaded(this, EventArgs.Empty);
+				}
+			}, delegate(AdFailedToLoadEventArgs args)
+			{
+				if (OnAdFailedToLoad != null)
+				{
+					OnAdFailedToLoad(this, args);
 				}
 			});
 		}
