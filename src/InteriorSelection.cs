@@ -77,8 +77,7 @@ public class InteriorSelection : MonoBehaviour {
 			}		
 		} else
 		{
-            // The handler is added on every locked click without removing it first, so several
-            // clicks add several subscriptions until OnDisable.
+            RewardedVideo.onVideoAdCompletedItemUnlock -= onItemUnockVideoCompletedEvent;
             RewardedVideo.onVideoAdCompletedItemUnlock += onItemUnockVideoCompletedEvent;
             // Built exactly like the key in getLastSavedValue, so a completed video raises the
             // count that isObjectAlow reads.

@@ -266,6 +266,7 @@ public class VALVOBEX_PlayerSelection : MonoBehaviour
             PlayerPrefs.SetInt("CharacterUnlocked" + i, 1);
 
         }
+        GetPlayerInfo();
     }
 
 }

@@ -79,8 +79,9 @@ public class SelectionTests : TestBase
         Play("click PrevBtn", "click NextBtn");
         Assert.False(Interactable("PlayBtn"));
 
-        Play("click RewardedBtn", "click Watch", "wait 0.5", "click PrevBtn", "click NextBtn");
+        Play("click RewardedBtn", "click Watch", "wait 0.5");
         Assert.True(Interactable("PlayBtn"));
+        Assert.False(Shown("RewardedBtn"));
         Assert.Equal("", TextOf("InfoText"));
         Assert.Equal(2, PlayerPrefs.GetInt("videosCount"));
 

@@ -125,9 +125,12 @@ public class TaskTests : TestBase
         Assert.Equal(Vector3.one, sofa.transform.localScale);
         GameHost.Run("click Item_3");
         Assert.True(On(sofa, gc.rewardedVideoBox));
+        GameHost.Run("click Close");
+        GameHost.Run("click Item_3");
         GameHost.Run("click Watch");
         GameHost.Wait(1);
         Assert.True(Off(gc.rewardedVideoBox));
+        Assert.Equal(1, PlayerPrefs.GetInt("Level2Room1Item3"));
         GameHost.Run("click Item_3");
         Assert.True(On(InLevel(gc, "Bookshelf")) && Off(sofa));
         GameHost.Run("click DoneBtn");
@@ -135,6 +138,11 @@ public class TaskTests : TestBase
         Assert.Equal("Well done! The room is furnished.", text.text);
         GameHost.Wait(5);
         Assert.True(On(gc.Game_Elements.LevelComplete));
+        cash = SaveData.Instance.Cash;
+        GameHost.Run("click DoubleCash");
+        GameHost.Run("click Watch");
+        GameHost.Wait(1);
+        Assert.Equal(cash * 2, SaveData.Instance.Cash);
     }
 
     [Fact]
@@ -594,7 +602,7 @@ public class TaskTests : TestBase
     {
         GameObject machine = Obj("Machine", false);
         Rigidbody body = machine.AddComponent<Rigidbody>();
-        machine.AddComponent<MoveMachine>().speed = 30;
+        machine.AddComponent<MoveMachine>().speed = 60;
         InputHandler input = machine.AddComponent<InputHandler>();
         RearBucket bucket = Obj("Bucket", false, machine).AddComponent<RearBucket>();
         Baffle baffle = Obj("Baffle", false, machine).AddComponent<Baffle>();
@@ -626,21 +634,17 @@ public class TaskTests : TestBase
 
         Input.SetButton("Forward", true);
         Wait(1);
+        Vector2 scrolled = new Vector2(Time.time * 0.5f, -Time.time * 0.25f);
+        Assert.Equal(scrolled, roadRenderer.material.mainTextureOffset);
         Input.SetButton("Forward", false);
-        Assert.Equal(-1f, body.velocity.z, 3);
-        Assert.True(machine.transform.position.z < -0.4f);
+        Step();
+        Assert.Equal(scrolled, roadRenderer.material.mainTextureOffset);
+        Assert.Equal(-2f, body.velocity.z, 3);
+        Assert.True(machine.transform.position.z < -0.8f);
         Input.SetButton("Left", true);
         Wait(1);
         Input.SetButton("Left", false);
         Assert.True(machine.transform.forward.x > 0.1f);
-
-        GameManager.Instance.vehicleSpeed = 2;
-        GameManager.Instance.textureMoveForward = true;
-        Step();
-        Assert.Equal(new Vector2(Time.time * 0.5f, -Time.time * 0.25f), roadRenderer.material.mainTextureOffset);
-        GameManager.Instance.vehicleSpeed = 0;
-        Step();
-        Assert.False(GameManager.Instance.textureMoveForward || GameManager.Instance.textureMoveBackWord);
 
         Input.SetButton("Jump", true);
         Wait(0.2f);

@@ -44,7 +44,7 @@ namespace UnityEngine
         internal static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
-        internal float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
+        public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
 
         internal Vector3 normalized
         {
