@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Does the engine's part: creates the ad mediation object, registers the scenes, steps frames
-/// and turns typed player actions into button presses, messages, moves, taps and waits.
+/// and turns typed player actions into button presses, moves, taps and waits.
 /// </summary>
 public static class GameHost
 {
@@ -48,7 +48,6 @@ public static class GameHost
         // Left empty: the first rewarded network fails to load and the next one is used.
         ads.admobRewardedVideoAdUnitID = "";
         ads.admobBannerAdUnitID = "admob-banner-1";
-        ads.admobNativeAdUnitID = "admob-native-1";
         ads.adColonyAppID = "adcolony-app-1";
         ads.adColonyInterstitialZoneID = "adcolony-zone-interstitial";
         ads.adColonyRewardedVideoZoneID = "adcolony-zone-rewarded";
@@ -145,7 +144,7 @@ public static class GameHost
         switch (w[0])
         {
             case "click":
-                return Click(Find(w[1]), w.Length > 2 ? w[2] : null, w.Length > 3 ? (int?)int.Parse(w[3], CultureInfo.InvariantCulture) : null);
+                return Click(Find(w[1]));
             case "move":
                 GameObject target = Find(w[1]);
                 Vector3 position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4]));
@@ -173,7 +172,7 @@ public static class GameHost
     {
         switch (command)
         {
-            case "click": return "click <object> [method [int]]";
+            case "click": return "click <object>";
             case "move": return "move <object> x y z";
             case "tap": return "tap x y";
             case "press": return "press <button>";
@@ -188,26 +187,18 @@ public static class GameHost
         return float.Parse(text, CultureInfo.InvariantCulture);
     }
 
-    static Action Click(GameObject go, string method, int? argument)
+    static Action Click(GameObject go)
     {
         Button button = go.GetComponent<Button>();
-        if (method == null)
+        if (button == null)
         {
-            if (button == null)
-            {
-                throw new HostError("'" + go.name + "' is not a button; give a method");
-            }
-            if (!button.interactable)
-            {
-                throw new HostError("'" + go.name + "' is not interactable");
-            }
-            return () => button.onClick.Invoke();
+            throw new HostError("'" + go.name + "' is not a button");
         }
-        if (argument.HasValue)
+        if (!button.interactable)
         {
-            return () => go.SendMessage(method, argument.Value);
+            throw new HostError("'" + go.name + "' is not interactable");
         }
-        return () => go.SendMessage(method);
+        return () => button.onClick.Invoke();
     }
 
     /// <summary>

@@ -46,6 +46,11 @@ public class AdsInterstitialTests : AdsTestBase
         Assert.False(ads.mediationManager.isInterstitialAvailable(1));
         Assert.True(ads.mediationManager.isInterstitialAvailable(3));
         Assert.False(ads.mediationManager.isInterstitialAvailable(7));
+
+        // AppLovin is never asked again by the mediation: its SDK loads the next one after a show.
+        ads.ShowInterstitial(3);
+        Wait(0.2f);
+        Assert.True(ads.mediationManager.isInterstitialAvailable(3));
     }
 }
 
@@ -211,7 +216,7 @@ public class AdsBannerNativeTests : AdsTestBase
     [Fact]
     public void NativeAd_FailedLoad_LabelsTwoBillboardsAndDrawsNothing()
     {
-        ConsoliAds ads = StartAds(NativeScenes(), a => a.admobNativeAdUnitID = "");
+        ConsoliAds ads = StartAds(NativeScenes(), a => a.admobAppID = "");
         GameObject[] boards = Billboards();
         GameObject ground = new GameObject("Ground");
 

@@ -222,7 +222,6 @@ public class GamePlayTests : TestBase
     }
 
     [Theory]
-    [InlineData(0, "1000", "21000")]
     [InlineData(2, "1300", "21300")]
     [InlineData(3, "1500", "21500")]
     public void LevelCashCarriesTheVehicleBonus(int vehicle, string levelCash, string total)

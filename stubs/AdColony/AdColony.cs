@@ -7,8 +7,6 @@ namespace AdColony
 {
 	public enum AdOrientationType
 	{
-		AdColonyOrientationPortrait,
-		AdColonyOrientationLandscape,
 		AdColonyOrientationAll
 	}
 
@@ -27,7 +25,6 @@ namespace AdColony
 
 	public class Zone
 	{
-		public string Identifier;
 	}
 
 	public class InterstitialAd
@@ -73,9 +70,7 @@ namespace AdColony
 				{
 					if (!string.IsNullOrEmpty(zoneId))
 					{
-						Zone zone = new Zone();
-						zone.Identifier = zoneId;
-						zones.Add(zone);
+						zones.Add(new Zone());
 					}
 				}
 			}

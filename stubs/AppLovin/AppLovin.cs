@@ -1,4 +1,4 @@
-// Stand-in for the AppLovin SDK (static AppLovin): banner show / hide and one preloaded interstitial; a non-empty SDK key fills.
+// Stand-in for the AppLovin SDK (static AppLovin): banner show / hide and one preloaded interstitial, loaded again after each show; a non-empty SDK key fills.
 using UnityEngine;
 
 public static class AppLovin
@@ -73,6 +73,8 @@ public static class AppLovin
 		{
 			interstitialLoaded = false;
 			Debug.Log("AppLovin: interstitial shown");
+			// The SDK loads the next interstitial by itself after a show.
+			PreloadInterstitial(null);
 		}
 	}
 }

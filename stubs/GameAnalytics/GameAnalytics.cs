@@ -5,10 +5,7 @@ namespace GameAnalyticsSDK
 {
 	public enum GAProgressionStatus
 	{
-		Undefined,
-		Start,
-		Complete,
-		Fail
+		Start
 	}
 
 	public static class GameAnalytics

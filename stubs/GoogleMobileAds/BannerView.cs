@@ -1,4 +1,4 @@
-// Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): BannerView; shows itself once filled (non-empty ad unit id) until hidden or destroyed.
+// Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): BannerView; shows itself once filled (non-empty ad unit id) until destroyed.
 #pragma warning disable CS0067 // clicks and leaving the app never happen without a player
 using System;
 using System.Collections.Generic;
@@ -10,10 +10,7 @@ namespace GoogleMobileAds.Api
 		static readonly List<BannerView> live = new List<BannerView>();
 
 		readonly string adUnitId;
-		public readonly AdSize size;
-		public readonly AdPosition position;
 		bool loaded;
-		bool hidden;
 		bool destroyed;
 
 		public event EventHandler<EventArgs> OnAdLoaded;
@@ -30,15 +27,13 @@ namespace GoogleMobileAds.Api
 		{
 			SdkCallbacks.Ensure();
 			this.adUnitId = adUnitId;
-			size = adSize;
-			this.position = position;
 			live.Add(this);
 		}
 
-		// Not in the SDK: whether this banner is on screen (filled, not hidden, not destroyed).
+		// Not in the SDK: whether this banner is on screen (filled, not destroyed).
 		public bool IsVisible
 		{
-			get { return loaded && !hidden && !destroyed; }
+			get { return loaded && !destroyed; }
 		}
 
 		// Not in the SDK: how many banner views are on screen now.
@@ -65,14 +60,9 @@ namespace GoogleMobileAds.Api
 			});
 		}
 
+		// Loaded banners are on screen already.
 		public void Show()
 		{
-			hidden = false;
-		}
-
-		public void Hide()
-		{
-			hidden = true;
 		}
 
 		public void Destroy()

@@ -1,6 +1,5 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): initialization, requests, sizes, positions and event args.
 using System;
-using System.Collections.Generic;
 
 namespace GoogleMobileAds.Api
 {
@@ -12,51 +11,31 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
+	// No network: nothing reads what a request asks for.
 	public class AdRequest
 	{
-		public readonly bool childDirected;
-		public readonly Dictionary<string, string> extras;
-
-		AdRequest(bool childDirected, Dictionary<string, string> extras)
-		{
-			this.childDirected = childDirected;
-			this.extras = extras;
-		}
-
 		public class Builder
 		{
-			bool childDirected;
-			readonly Dictionary<string, string> extras = new Dictionary<string, string>();
-
 			public Builder TagForChildDirectedTreatment(bool tagForChildDirectedTreatment)
 			{
-				childDirected = tagForChildDirectedTreatment;
 				return this;
 			}
 
 			public Builder AddExtra(string key, string value)
 			{
-				extras[key] = value;
 				return this;
 			}
 
 			public AdRequest Build()
 			{
-				return new AdRequest(childDirected, new Dictionary<string, string>(extras));
+				return new AdRequest();
 			}
 		}
 	}
 
 	public class AdSize
 	{
-		public static readonly AdSize SmartBanner = new AdSize("SmartBanner");
-
-		public readonly string name;
-
-		AdSize(string name)
-		{
-			this.name = name;
-		}
+		public static readonly AdSize SmartBanner = new AdSize();
 	}
 
 	public enum AdPosition
@@ -77,8 +56,6 @@ namespace GoogleMobileAds.Api
 
 	public class Reward : EventArgs
 	{
-		public string Type { get; set; }
-		public double Amount { get; set; }
 	}
 
 	internal static class Fill

@@ -80,10 +80,7 @@ namespace GoogleMobileAds.Api
 				}
 				if (OnAdRewarded != null)
 				{
-					Reward reward = new Reward();
-					reward.Type = "coins";
-					reward.Amount = 1;
-					OnAdRewarded(this, reward);
+					OnAdRewarded(this, new Reward());
 				}
 				if (OnAdClosed != null)
 				{

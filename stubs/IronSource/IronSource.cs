@@ -34,12 +34,6 @@ public class IronSource
 		}
 	}
 
-	// Not in the SDK: whether the banner is on screen (loaded and not hidden or destroyed).
-	public bool IsBannerVisible
-	{
-		get { return bannerLoaded && !bannerHidden; }
-	}
-
 	public void reportAppStarted()
 	{
 	}
@@ -70,7 +64,7 @@ public class IronSource
 			}
 			if (string.IsNullOrEmpty(appKey))
 			{
-				IronSourceEvents.BannerLoadFailed(new IronSourceError(1, "No fill"));
+				IronSourceEvents.BannerLoadFailed(new IronSourceError());
 				return;
 			}
 			bannerLoaded = true;
@@ -83,7 +77,7 @@ public class IronSource
 		bannerHidden = false;
 		SdkCallbacks.Post(delegate
 		{
-			if (IsBannerVisible)
+			if (bannerLoaded && !bannerHidden)
 			{
 				IronSourceEvents.BannerPresented();
 			}
@@ -105,7 +99,6 @@ public class IronSource
 public class IronSourceConfig
 {
 	static IronSourceConfig _instance;
-	public bool clientSideCallbacks;
 
 	public static IronSourceConfig Instance
 	{
@@ -121,40 +114,20 @@ public class IronSourceConfig
 
 	public void setClientSideCallbacks(bool status)
 	{
-		clientSideCallbacks = status;
 	}
 }
 
+// A failed load ("No fill"); the handlers read nothing from it.
 public class IronSourceError
 {
-	public readonly int code;
-	public readonly string description;
-
-	public IronSourceError(int errorCode, string errorDescription)
-	{
-		code = errorCode;
-		description = errorDescription;
-	}
-
-	public override string ToString()
-	{
-		return code + " : " + description;
-	}
 }
 
 public class IronSourceBannerSize
 {
-	public static readonly IronSourceBannerSize BANNER = new IronSourceBannerSize("BANNER");
-	public static readonly IronSourceBannerSize LARGE_BANNER = new IronSourceBannerSize("LARGE");
-	public static readonly IronSourceBannerSize RECTANGLE_BANNER = new IronSourceBannerSize("RECTANGLE");
-	public static readonly IronSourceBannerSize SMART_BANNER = new IronSourceBannerSize("SMART");
-
-	public readonly string description;
-
-	IronSourceBannerSize(string description)
-	{
-		this.description = description;
-	}
+	public static readonly IronSourceBannerSize BANNER = new IronSourceBannerSize();
+	public static readonly IronSourceBannerSize LARGE_BANNER = new IronSourceBannerSize();
+	public static readonly IronSourceBannerSize RECTANGLE_BANNER = new IronSourceBannerSize();
+	public static readonly IronSourceBannerSize SMART_BANNER = new IronSourceBannerSize();
 }
 
 public enum IronSourceBannerPosition

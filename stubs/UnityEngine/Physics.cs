@@ -37,17 +37,13 @@ namespace UnityEngine
 
     public enum ForceMode
     {
-        Force = 0,
-        Acceleration = 5,
-        Impulse = 1,
-        VelocityChange = 2
+        Acceleration = 5
     }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
         public bool isKinematic;
-        const float mass = 1f;
 
         public void AddForce(Vector3 force, ForceMode mode)
         {
@@ -55,21 +51,7 @@ namespace UnityEngine
             {
                 return;
             }
-            switch (mode)
-            {
-                case ForceMode.Force:
-                    velocity += force / mass * Time.deltaTime;
-                    break;
-                case ForceMode.Acceleration:
-                    velocity += force * Time.deltaTime;
-                    break;
-                case ForceMode.Impulse:
-                    velocity += force / mass;
-                    break;
-                default:
-                    velocity += force;
-                    break;
-            }
+            velocity += force * Time.deltaTime;
         }
     }
 

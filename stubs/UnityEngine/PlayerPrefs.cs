@@ -86,8 +86,6 @@ namespace UnityEngine
             Save();
         }
 
-        public static string GetString(string key) { return GetString(key, string.Empty); }
-
         public static string GetString(string key, string defaultValue)
         {
             string value;

@@ -115,15 +115,7 @@ namespace UnityEngine
 
     public enum TextAnchor
     {
-        UpperLeft,
-        UpperCenter,
-        UpperRight,
-        MiddleLeft,
-        MiddleCenter,
-        MiddleRight,
-        LowerLeft,
-        LowerCenter,
-        LowerRight
+        MiddleCenter = 4
     }
 
     public class TextMesh : Component
@@ -208,14 +200,12 @@ namespace UnityEngine
     {
         public float speed = 1f;
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        string state = string.Empty;
         float normalizedTime;
 
         public void SetBool(string name, bool value) { bools[name] = value; }
 
         public void Play(string stateName)
         {
-            state = stateName;
             normalizedTime = 0f;
         }
 

@@ -6,9 +6,7 @@ public class iTween : MonoBehaviour
 {
 	public enum LoopType
 	{
-		none,
-		loop,
-		pingPong
+		none
 	}
 
 	public enum EaseType
