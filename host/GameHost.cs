@@ -60,8 +60,6 @@ public static class GameHost
             CAScene scene = new CAScene();
             scene.placeholderName = (PlaceholderName)i;
             scene.interstitialAndVideoDetails = new CAInterstitialMediationDetails();
-            // No AdColony interstitial: both AdColony wrappers listen to the SDK's shared events, so
-            // the rewarded one would take the interstitial's (unrewarded) ad as its own.
             scene.interstitialAndVideoDetails.networkList = new AdNetworkNameInterstitial[]
             {
                 AdNetworkNameInterstitial.ADMOBINTERSTITIAL, AdNetworkNameInterstitial.APPLOVININTERSTITIAL

@@ -20,7 +20,7 @@ public class AdNetworkFactory
         setIDs(AdNetworkName.ADMOBINTERSTITIAL, consoliAds.admobAppID, consoliAds.admobInterstitialAdUnitID);
         setIDs(AdNetworkName.ADMOBREWARDEDVIDEO, consoliAds.admobAppID, consoliAds.admobRewardedVideoAdUnitID);
         setIDs(AdNetworkName.ADMOBBANNER, consoliAds.admobAppID, consoliAds.admobBannerAdUnitID);
-        setIDs(AdNetworkName.ADMOBNATIVEAD, consoliAds.admobAppID, string.Empty);
+        setIDs(AdNetworkName.ADMOBNATIVEAD, consoliAds.admobAppID, consoliAds.admobNativeAdUnitID);
         setIDs(AdNetworkName.ADCOLONY, consoliAds.adColonyAppID, consoliAds.adColonyInterstitialZoneID);
         setIDs(AdNetworkName.ADCOLONYREWARDEDVIDEO, consoliAds.adColonyAppID, consoliAds.adColonyRewardedVideoZoneID);
         setIDs(AdNetworkName.APPLOVININTERSTITIAL, consoliAds.applovinSDKKey, string.Empty);

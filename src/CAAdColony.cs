@@ -15,7 +15,7 @@ class CAAdColony : AdNetwork
 
 	/// <summary>
 	/// Handlers are added to static AdColony events, so calling this twice registers each handler
-	/// twice; the rewarded wrapper subscribes to the same events.
+	/// twice; the rewarded wrapper subscribes to the same events, so each handler skips other zones.
 	/// </summary>
 	public override IEnumerator initialize(string gameObjectName, string uniqueDeviceID, bool userConsent)
 	{
@@ -44,7 +44,7 @@ class CAAdColony : AdNetwork
 		// Configure completes asynchronously; HandleOnConfigurationCompleted starts the first
 		// load.
 		AdColony.Ads.Configure (adIDs ["appID"],
-			null,
+			appOptions,
 			zoneIDs);
 
 		adOptions = new AdColony.AdOptions ();
@@ -95,22 +95,34 @@ class CAAdColony : AdNetwork
 
 	public void HandleOnRequestInterstitial (AdColony.InterstitialAd ad_)
 	{
+		if (ad_.ZoneId != adIDs ["adUnitID"]) {
+			return;
+		}
 		Ad = ad_;
 		ConsoliAds.Instance.onAdLoadSuccess (AdNetworkName.ADCOLONY, AdFormat.INTERSTITIAL);
 	}
 
 	public void HandleOnRequestInterstitialFailedWithZone (string zoneId)
 	{
+		if (zoneId != adIDs ["adUnitID"]) {
+			return;
+		}
 		ConsoliAds.Instance.onAdLoadFailed (AdNetworkName.ADCOLONY, AdFormat.INTERSTITIAL);
 	}
 
 	public void HandleOnOpened (AdColony.InterstitialAd ad_)
 	{
+		if (ad_.ZoneId != adIDs ["adUnitID"]) {
+			return;
+		}
 		ConsoliAds.Instance.onAdShowSuccess (AdNetworkName.ADCOLONY, AdFormat.INTERSTITIAL);
 	}
 
 	public void HandleOnClosed (AdColony.InterstitialAd ad_)
 	{
+		if (ad_.ZoneId != adIDs ["adUnitID"]) {
+			return;
+		}
 		ConsoliAds.Instance.onAdClosed (AdNetworkName.ADCOLONY, AdFormat.INTERSTITIAL);
 	}
 
@@ -119,11 +131,17 @@ class CAAdColony : AdNetwork
 	/// </summary>
 	public void HandleOnExpiring (AdColony.InterstitialAd ad_)
 	{
+		if (ad_.ZoneId != adIDs ["adUnitID"]) {
+			return;
+		}
 		Ad = null;
 	}
 
 	public void HandleOnClicked (AdColony.InterstitialAd ad_)
 	{
+		if (ad_.ZoneId != adIDs ["adUnitID"]) {
+			return;
+		}
 		ConsoliAds.Instance.onAdClick (AdNetworkName.ADCOLONY, AdFormat.INTERSTITIAL);
 	}
 }

@@ -40,7 +40,7 @@ class CAAdColonyRewardedVideo : AdNetwork
 
 		string[] zoneIDs = { adIDs ["adUnitID" ]};
 		AdColony.Ads.Configure (adIDs ["appID"],
-			null,
+			appOptions,
 			zoneIDs);
 
 		adOptions = new AdColony.AdOptions ();
@@ -89,40 +89,60 @@ class CAAdColonyRewardedVideo : AdNetwork
 
 	public void HandleOnRequestInterstitial (AdColony.InterstitialAd ad_)
 	{
+		if (ad_.ZoneId != adIDs ["adUnitID"]) {
+			return;
+		}
 		Ad = ad_;
 		ConsoliAds.Instance.onAdLoadSuccess (AdNetworkName.ADCOLONYREWARDEDVIDEO, AdFormat.REWARDED);
 	}
 
 	public void HandleOnRequestInterstitialFailedWithZone (string zoneId)
 	{
+		if (zoneId != adIDs ["adUnitID"]) {
+			return;
+		}
 		ConsoliAds.Instance.onAdLoadFailed (AdNetworkName.ADCOLONYREWARDEDVIDEO, AdFormat.REWARDED);
 	}
 
 	public void HandleOnOpened (AdColony.InterstitialAd ad_)
 	{
+		if (ad_.ZoneId != adIDs ["adUnitID"]) {
+			return;
+		}
 		ConsoliAds.Instance.onAdShowSuccess (AdNetworkName.ADCOLONYREWARDEDVIDEO, AdFormat.REWARDED);
 	}
 
 	public void HandleOnClosed (AdColony.InterstitialAd ad_)
 	{
+		if (ad_.ZoneId != adIDs ["adUnitID"]) {
+			return;
+		}
 		ConsoliAds.Instance.onAdClosed (AdNetworkName.ADCOLONYREWARDEDVIDEO, AdFormat.REWARDED);
 	}
 
 	public void HandleOnExpiring (AdColony.InterstitialAd ad_)
 	{
+		if (ad_.ZoneId != adIDs ["adUnitID"]) {
+			return;
+		}
 		Ad = null;
 	}
 
 	public void HandleOnClicked (AdColony.InterstitialAd ad_)
 	{
+		if (ad_.ZoneId != adIDs ["adUnitID"]) {
+			return;
+		}
 		ConsoliAds.Instance.onAdClick (AdNetworkName.ADCOLONYREWARDEDVIDEO, AdFormat.REWARDED);
 	}
 
 	/// <summary>
-	/// Reports completion regardless of the success flag or amount.
+	/// Reports completion for a granted reward in this zone, whatever the amount.
 	/// </summary>
 	public void HandleOnRewardGranted( string zoneId, bool success, string productId, int amount )
 	{
-		ConsoliAds.Instance.onRewardedVideoAdCompleted (AdNetworkName.ADCOLONYREWARDEDVIDEO);
+		if (success && zoneId == adIDs ["adUnitID"]) {
+			ConsoliAds.Instance.onRewardedVideoAdCompleted (AdNetworkName.ADCOLONYREWARDEDVIDEO);
+		}
 	}
 }

@@ -19,13 +19,13 @@ class CAAdmobBannerAd : AdNetwork
 	}
 
 	/// <summary>
-	/// Each call creates a new BannerView without destroying a previous one.
+	/// Each call destroys a previous BannerView and creates a new one.
 	/// </summary>
 	public override void requestBanner(BannerSize adSize, BannerPosition adPosition)
 	{
 		// Unmatched positions keep the Top default.
 		AdPosition gadPosition = AdPosition.Top;
-		BannerSize gadSize = BannerSize.Banner;
+		AdSize gadSize = AdSize.Banner;
 
 		switch (adPosition) {
 		case BannerPosition.Top:
@@ -55,26 +55,28 @@ class CAAdmobBannerAd : AdNetwork
 
 		switch (adSize) {
 		case BannerSize.Banner:
-			gadSize = BannerSize.Banner;
+			gadSize = AdSize.Banner;
 			break;
 		case BannerSize.IABBanner:
-			gadSize = BannerSize.IABBanner;
+			gadSize = AdSize.IABBanner;
 			break;
 		case BannerSize.Leaderboard:
-			gadSize = BannerSize.Leaderboard;
+			gadSize = AdSize.Leaderboard;
 			break;
 		case BannerSize.MediumRectangle:
-			gadSize = BannerSize.MediumRectangle;
+			gadSize = AdSize.MediumRectangle;
 			break;
 		case BannerSize.SmartBanner:
-			gadSize = BannerSize.SmartBanner;
+			gadSize = AdSize.SmartBanner;
 			break;
 		default:
 			break;
 		}
 
-		// The banner is always built as SmartBanner; the size chosen above is not passed in.
-		bannerView = new BannerView(adIDs ["adUnitID"], AdSize.SmartBanner, gadPosition);
+		if (bannerView != null) {
+			bannerView.Destroy ();
+		}
+		bannerView = new BannerView(adIDs ["adUnitID"], gadSize, gadPosition);
 
 		// Register for ad events.
 		bannerView.OnAdLoaded += this.HandleBannerAdLoaded;
@@ -97,13 +99,13 @@ class CAAdmobBannerAd : AdNetwork
 	}
 
 	/// <summary>
-	/// Hiding destroys the view; bannerView keeps the destroyed reference, so requestBanner must be
-	/// called again before showing.
+	/// Hiding destroys and drops the view, so requestBanner must be called again before showing.
 	/// </summary>
 	public override void hideBanner()
 	{
 		if (bannerView != null) {
 			bannerView.Destroy ();
+			bannerView = null;
 		}
 	}
 

@@ -32,8 +32,11 @@ class CAAdmobInterstitial : AdNetwork
 	public override bool showAd(int sceneID)
 	{
 		CALogManager.Instance.Log(this.GetType().Name + ": showAd --- START ");
-		// Throws if requestAd never ran, since interstitial would be null; always returns true
-		// whether or not an ad was loaded.
+		// Throws if requestAd never ran, since interstitial would be null; false while no ad is
+		// loaded.
+		if (!interstitial.IsLoaded ()) {
+			return false;
+		}
 		interstitial.Show();
 		CALogManager.Instance.Log(this.GetType().Name + ": showAd --- END ");
 		return true;

@@ -52,7 +52,7 @@ public class CAAdmobNative : AdNetwork
 	/// </summary>
 	public override void requestAd(int sceneID)
 	{
-		AdLoader adLoader = new AdLoader.Builder(adIDs["appID"])
+		AdLoader adLoader = new AdLoader.Builder(adIDs["adUnitID"])
 			.ForCustomNativeAd(TemplateId)
 			.Build();
 

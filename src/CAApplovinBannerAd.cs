@@ -20,17 +20,18 @@ class CAApplovinBannerAd : AdNetwork
 	
 	public override void requestBanner(BannerSize adSize, BannerPosition adPosition) 
 	{
-		// Top, BottomLeft, Center and any unlisted position all use the same coordinates. adSize
-		// is not used.
+		// Top, Center and any unlisted position all use the same coordinates. adSize is not used.
 		switch (adPosition)
 		{
 			case BannerPosition.Top:
-			case BannerPosition.BottomLeft:
 			case BannerPosition.Center:
 				AppLovin.ShowAd(-10000f,-40000f);
 				break;
 			case BannerPosition.Bottom:
 				AppLovin.ShowAd(-10000f,-50000f);
+				break;
+			case BannerPosition.BottomLeft:
+				AppLovin.ShowAd(-20000f,-50000f);
 				break;
 			case BannerPosition.TopLeft:
 				AppLovin.ShowAd(-20000f,-40000f);

@@ -26,6 +26,7 @@ public class ConsoliAds : MonoBehaviour
     public string admobInterstitialAdUnitID = string.Empty;
     public string admobRewardedVideoAdUnitID = string.Empty;
     public string admobBannerAdUnitID = string.Empty;
+    public string admobNativeAdUnitID = string.Empty;
 
     [Header("AdColony")]
     public string adColonyAppID = string.Empty;

@@ -236,9 +236,13 @@ public class MediationManager
                 if (scenesArray[sceneIndex].bannerDetails.enabled)
                 {
                     CAScene currentScene = scenesArray[sceneIndex];
-                    // The Hashtable indexer returns null for a missing key, so a banner type the
-                    // factory could not build throws on the next line.
+                    // The Hashtable indexer returns null for a missing key: a banner type the
+                    // factory could not build shows nothing.
                     AdNetwork adObject = (AdNetwork)adNetworksObjHashTable[(AdNetworkName)currentScene.bannerDetails.adType];
+                    if (adObject == null)
+                    {
+                        return;
+                    }
                     CALogManager.Instance.Log(this.GetType().Name + ": banner found --- " + adObject.networkName);
 
                     // When the requested banner's network is already visible, the banner is

@@ -37,6 +37,7 @@ public abstract class AdsTestBase : TestBase
         ads.admobInterstitialAdUnitID = "admob-interstitial";
         ads.admobRewardedVideoAdUnitID = "admob-rewarded";
         ads.admobBannerAdUnitID = "admob-banner";
+        ads.admobNativeAdUnitID = "admob-native";
         ads.adColonyAppID = "adcolony-app";
         ads.adColonyInterstitialZoneID = "adcolony-interstitial";
         ads.adColonyRewardedVideoZoneID = "adcolony-rewarded";

@@ -60,11 +60,12 @@ public class AdsRewardedTests : AdsTestBase
     [Fact]
     public void LoadRewarded_StartsAtSlotZeroAndMovesOnAfterAFailedLoad_RewardReachesTheDialog()
     {
-        // AdMob (slot 0) gets no fill, AdColony (slot 1) fills.
-        ConsoliAds ads = StartAds(Scenes(new[] { NI.ADMOBINTERSTITIAL }, new[] { NR.ADMOBREWARDEDVIDEO, NR.ADCOLONYREWARDEDVIDEO }),
+        // AdMob (slot 0) gets no fill, AdColony (slot 1) fills; AdColony's interstitial zone loads at start.
+        ConsoliAds ads = StartAds(Scenes(new[] { NI.ADCOLONY }, new[] { NR.ADMOBREWARDEDVIDEO, NR.ADCOLONYREWARDEDVIDEO }),
             a => a.admobRewardedVideoAdUnitID = "");
         int admobFailures = 0;
         GoogleMobileAds.Api.RewardBasedVideoAd.Instance.OnAdFailedToLoad += (s, e) => admobFailures++;
+        Assert.False(ads.mediationManager.isRewardedVideoAvailable(6));
 
         ads.LoadRewarded(6);
         Wait(0.2f);
@@ -87,6 +88,12 @@ public class AdsRewardedTests : AdsTestBase
         Assert.True(rewardedVideo.isInteriorUnlock);
         Assert.False(dialog.activeSelf);
         Assert.Equal(1, Stat("Imp", N.ADCOLONYREWARDEDVIDEO, 6));
+
+        // A skipped video grants no reward.
+        int rewards = 0;
+        ConsoliAds.onRewardedVideoAdCompletedEvent += () => rewards++;
+        ads.GetComponent<CAAdColonyRewardedVideo>().HandleOnRewardGranted("adcolony-rewarded", false, string.Empty, 0);
+        Assert.Equal(0, rewards);
     }
 
     [Fact]
@@ -125,6 +132,9 @@ public class AdsBannerNativeTests : AdsTestBase
         scenes[1].bannerDetails.adType = AdNetworkNameBanner.APPLOVINBANNER;
         scenes[2].bannerDetails.enabled = true;
         scenes[2].bannerDetails.adType = AdNetworkNameBanner.ADMOBBANNER;
+        // No wrapper is built for this one.
+        scenes[3].bannerDetails.enabled = true;
+        scenes[3].bannerDetails.adType = AdNetworkNameBanner.FACEBOOKBANNER;
         return scenes;
     }
 
@@ -149,6 +159,13 @@ public class AdsBannerNativeTests : AdsTestBase
         ads.mediationManager.showBanner(0);
         Wait(0.1f);
         Assert.Equal(before + 1, GoogleMobileAds.Api.BannerView.VisibleCount);
+
+        // A banner asked for again replaces the one on screen.
+        ads.GetComponent<CAAdmobBannerAd>().requestBanner(BannerSize.Banner, BannerPosition.Bottom);
+        Wait(0.1f);
+        Assert.Equal(before + 1, GoogleMobileAds.Api.BannerView.VisibleCount);
+
+        ads.mediationManager.showBanner(3);
         ads.mediationManager.hideBanner();
     }
 
@@ -216,7 +233,7 @@ public class AdsBannerNativeTests : AdsTestBase
     [Fact]
     public void NativeAd_FailedLoad_LabelsTwoBillboardsAndDrawsNothing()
     {
-        ConsoliAds ads = StartAds(NativeScenes(), a => a.admobAppID = "");
+        ConsoliAds ads = StartAds(NativeScenes(), a => a.admobNativeAdUnitID = "");
         GameObject[] boards = Billboards();
         GameObject ground = new GameObject("Ground");
 

@@ -35,6 +35,10 @@ namespace GoogleMobileAds.Api
 
 	public class AdSize
 	{
+		public static readonly AdSize Banner = new AdSize();
+		public static readonly AdSize IABBanner = new AdSize();
+		public static readonly AdSize Leaderboard = new AdSize();
+		public static readonly AdSize MediumRectangle = new AdSize();
 		public static readonly AdSize SmartBanner = new AdSize();
 	}
 
