@@ -28,7 +28,10 @@ public class CraneController : MonoBehaviour
 			// The limit is checked before the move, so x can pass -12 by one frame's step.
 			if (extenderArm.localPosition.x < -12)
 			{
-				GetComponent<AudioSource>().PlayOneShot(extensionSound);
+				if (!GetComponent<AudioSource>().isPlaying)
+				{
+					GetComponent<AudioSource>().PlayOneShot(extensionSound);
+				}
 				extenderArm.localPosition = new Vector3(extenderArm.localPosition.x+2*  Time.smoothDeltaTime, extenderArm.localPosition.y, extenderArm.localPosition.z);
 			}
 		}
@@ -36,7 +39,10 @@ public class CraneController : MonoBehaviour
 		{
 			if (extenderArm.localPosition.x >= -95)
 			{
-				GetComponent<AudioSource>().PlayOneShot(extensionSound);
+				if (!GetComponent<AudioSource>().isPlaying)
+				{
+					GetComponent<AudioSource>().PlayOneShot(extensionSound);
+				}
 				extenderArm.localPosition = new Vector3(extenderArm.localPosition.x - 2 * Time.smoothDeltaTime, extenderArm.localPosition.y, extenderArm.localPosition.z);
 			}
 		}

@@ -9,8 +9,7 @@ public class ExcavateDirtPile : MonoBehaviour {
     public int pickedPile;
 
     /// <summary>
-    /// Any collider under a RearBucket counts. TaskComplete is reported on every trigger entry,
-    /// including colliders that are not a bucket.
+    /// Any collider under a RearBucket counts, and TaskComplete is reported on each of its entries.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
@@ -33,9 +32,9 @@ public class ExcavateDirtPile : MonoBehaviour {
                 rearB.RearBucketDrop();
                 Invoke("DropChanges", 0.5f);    
             }
-        }
 
-        GameManager.Instance.TaskComplete();
+            GameManager.Instance.TaskComplete();
+        }
 
     }
 

@@ -11,12 +11,12 @@ public class FootPathActivation : MonoBehaviour
     {
         once = true;
 
-        // Seeds the pipe indices on first run: drop counts up from 0, pick counts down from 3.
-        if(PlayerPrefs.GetInt("f_Drop") == 0 && (drop))
+        // Seeds the pipe indices when the level starts: drop counts up from 0, pick counts down from 3.
+        if(drop)
         {
             PlayerPrefs.SetInt("f_Drop", 0);
         }
-        else if(PlayerPrefs.GetInt("f_Pick") == 0 && (pick))
+        else if(pick)
         {
             PlayerPrefs.SetInt("f_Pick", 3);
         }
@@ -35,7 +35,7 @@ public class FootPathActivation : MonoBehaviour
                 PlayerPrefs.SetInt("f_Drop", PlayerPrefs.GetInt("f_Drop"));
                 pipes[PlayerPrefs.GetInt("f_Drop")].SetActive(true);
                 PlayerPrefs.SetInt("f_Drop", PlayerPrefs.GetInt("f_Drop") + 1);
-                // PlayerPrefs keeps the index across scenes and sessions.
+                // Every zone reads and writes the same index in PlayerPrefs.
                 PlayerPrefs.Save();
             }
             else if (pick)

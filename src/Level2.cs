@@ -65,8 +65,8 @@ public class Level2 : MonoBehaviour
         FindObjectOfType<VehicleCamera>().distance = 20f;
         FindObjectOfType<VehicleCamera>().height = 3f;
         yield return new WaitForSeconds(2f);
-        iTween.ScaleTo(concreteUnload[truckIndex], iTween.Hash("x", 0.88f, "y", 0.41f, "z", 1.3f, "easeType", "islocal", true, iTween.EaseType.linear, "time", 8f, "onComplete", "secondstart", "oncompletetarget", this.gameObject));
-        iTween.ScaleTo(concreteLoad[truckIndex], iTween.Hash("x", 0, "y", 0, "z", 0, "easeType", "islocal", true, iTween.EaseType.linear, "time", 8f, "onComplete", "AfterUnloadConcrete", "oncompletetarget", this.gameObject));
+        iTween.ScaleTo(concreteUnload[truckIndex], iTween.Hash("x", 0.88f, "y", 0.41f, "z", 1.3f, "easeType", iTween.EaseType.linear, "islocal", true, "time", 8f, "onComplete", "secondstart", "oncompletetarget", this.gameObject));
+        iTween.ScaleTo(concreteLoad[truckIndex], iTween.Hash("x", 0, "y", 0, "z", 0, "easeType", iTween.EaseType.linear, "islocal", true, "time", 8f, "onComplete", "AfterUnloadConcrete", "oncompletetarget", this.gameObject));
         yield return new WaitForSeconds(1f);
 		concreteSound.GetComponent<AudioSource>().Play();
 		yield return new WaitForSeconds(7f);

@@ -35,7 +35,7 @@ public class MoveMachine : MonoBehaviour {
 
         if (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButton("Right"))
         {
-            transform.Rotate(-transform.up * speed * 0.15f * Time.deltaTime);
+            transform.Rotate(-transform.up * speed * 0.25f * Time.deltaTime);
         }
 
     }

@@ -26,13 +26,13 @@ public class MoveObject : MonoBehaviour
 
 	IEnumerator MoveThere(int objNum)
 	{			
+		GameObject copy = animObj;
 		// Waits for the animation to play before fading out.
 		yield return new WaitForSeconds (1.75f);
 		Fader.Instance.FadeIn (1f);
 		yield return new WaitForSeconds (1f);		
-		// Only the latest copy is kept in animObj, so a second tap before this point leaves the
-		// first copy in the scene.
-		Destroy (animObj);
+		// Each move destroys its own copy, even after a second tap has replaced animObj.
+		Destroy (copy);
 		desinatedPos.gameObject.transform.GetChild (objNum).gameObject.SetActive (true);
 		Fader.Instance.FadeOut (1f);
 		yield return new WaitForSeconds (1f);

@@ -24,8 +24,8 @@ public class Painter : MonoBehaviour
 		audio = GetComponent<AudioSource> ();
 		wallPaintSlider.SetActive (true);
 		wallPaintSlider.GetComponent <Slider> ().maxValue = 3;
-		// Writing 0 over a key that reads 0 only creates it; a stored count is kept.
-		if (PlayerPrefs.GetInt ("PaintValue") == 0) 
+		// A count stored by an earlier play is cleared, so the slider starts empty.
+		if (PlayerPrefs.GetInt ("PaintValue") != 0) 
 		{
 			PlayerPrefs.SetInt ("PaintValue", 0);			
 		}
@@ -78,7 +78,7 @@ public class Painter : MonoBehaviour
 		Fader.Instance.FadeIn (1f);
 		yield return new WaitForSeconds (1f);
 		audio.enabled = (false);
-		// The paint count is kept in PlayerPrefs, so it builds up across walls and sessions.
+		// The paint count is kept in PlayerPrefs, so it builds up across the level's walls.
 		PlayerPrefs.SetInt ("PaintValue", PlayerPrefs.GetInt ("PaintValue") + 1);
 		wallPaintSlider.GetComponent <Slider> ().value = PlayerPrefs.GetInt ("PaintValue");
 		// Integer division, so 1, 2 and 3 coats show 33, 66 and 100 percent.

@@ -18,8 +18,7 @@ public class Pipe : MonoBehaviour
 		if (other.gameObject.tag == "rodPick" && once == true) 
         {
 			once = false;
-			// The pickup's parent is set active here, unlike the other pickups, which hide theirs.
-			other.transform.parent.gameObject.SetActive (true);
+			other.transform.parent.gameObject.SetActive (false);
 			// Child indices are 0 rod, 1 wood, 2 steel fence, 3 wood fence.
 			gameObject.transform.GetChild (0).gameObject.SetActive (true);
 			GameManager.Instance.TaskComplete ();

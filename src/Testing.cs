@@ -13,9 +13,9 @@ public class Testing : MonoBehaviour
     void ReverseAnimattion()
     {
         print("Invoked");
-        // A speed of -1 plays TruckBack in reverse.
+        // A speed of -1 plays TruckBack in reverse, from its last frame.
         truckAnimator.speed = -1;
-        truckAnimator.Play("TruckBack");
+        truckAnimator.Play("TruckBack", -1, 1f);
     }
 
     void Update()

@@ -221,13 +221,13 @@ public class TaskTests : TestBase
     {
         Controller();
         Pipe carrier = Carrier();
-        Load("rodPick", 10);
+        GameObject rods = Load("rodPick", 10).transform.parent.gameObject;
         FootPathActivation path = Box(At("RodDrop", 0, 0, 20, "rodDrop"), 1, false).AddComponent<FootPathActivation>();
         path.drop = true;
         path.pipes = Children(Obj("FootPath"), "Pipe", 3, false);
         Step();
         Move(carrier.gameObject, 0, 0, 10);
-        Assert.True(On(Kid(carrier, 0)));
+        Assert.True(On(Kid(carrier, 0)) && Off(rods));
         Assert.Equal(1, Reported);
         Move(carrier.gameObject, 0, 0, 20);
         Assert.True(Off(Kid(carrier, 0), path.pipes[1]) && On(path.pipes[0]));
@@ -402,12 +402,18 @@ public class TaskTests : TestBase
         Assert.True(Off(paste, Kid(mover.currentObject, 1)) && On(Kid(mover.currentObject, 0)));
         GameObject lift = GameObject.Find("SlabLift(Clone)");
         Assert.Equal(new Vector3(5, 0, 20), lift.transform.position);
-        Wait(2.9f);
+        Wait(1);
+        // The second slab's tap while the first still moves.
+        Input.Tap(new Vector3(0, 0, 0));
+        Step();
+        Wait(1.9f);
         Assert.True(lift == null);
         Assert.True(On(Kid(mover.desinatedPos, 1)) && Off(Kid(mover.desinatedPos, 0)));
         Assert.Equal(0, Reported);
         Wait(1);
         Assert.Equal(1, Reported);
+        Wait(1);
+        Assert.True(GameObject.Find("SlabLift(Clone)") == null && On(Kid(mover.desinatedPos, 0)));
     }
 
     [Fact]
@@ -433,6 +439,9 @@ public class TaskTests : TestBase
         heap.pileType = ExcavateType.drop;
         heap.dropPile = Obj("Heap", false);
         Step();
+        // A collider that is no bucket reports nothing.
+        Move(Box(At("Stone", 0, 0, 0), 1, false).AddComponent<Rigidbody>().gameObject, 0, 0, 10);
+        Assert.Equal(0, Reported);
         input.ChangeRearMachine(0);
         Assert.True(On(bucket.gameObject) && bucket.isActive);
         Move(machine, 0, 0, 10);
@@ -786,6 +795,9 @@ public class TaskTests : TestBase
     [Fact]
     public void FootPathZonesFireOnceSharingTheSavedPipeIndex()
     {
+        // Left by an earlier play: every pipe laid and every pipe picked.
+        PlayerPrefs.SetInt("f_Drop", 3);
+        PlayerPrefs.SetInt("f_Pick", -1);
         GameObject[] laid = Children(Obj("Laid"), "Pipe", 3, false);
         GameObject[] stacked = Children(Obj("Stacked"), "Pipe", 4, true);
         for (int i = 0; i < 3; i++)

@@ -209,6 +209,11 @@ namespace UnityEngine
             normalizedTime = 0f;
         }
 
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            this.normalizedTime = normalizedTime;
+        }
+
         public void CrossFade(string stateName, float transitionDuration)
         {
             Play(stateName);
