@@ -25,10 +25,7 @@ public class Painter : MonoBehaviour
 		wallPaintSlider.SetActive (true);
 		wallPaintSlider.GetComponent <Slider> ().maxValue = 3;
 		// A count stored by an earlier play is cleared, so the slider starts empty.
-		if (PlayerPrefs.GetInt ("PaintValue") != 0) 
-		{
-			PlayerPrefs.SetInt ("PaintValue", 0);			
-		}
+		PlayerPrefs.SetInt ("PaintValue", 0);
 	}
 
 	void OnTriggerEnter(Collider other)
